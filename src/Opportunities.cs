@@ -338,9 +338,9 @@ namespace Opportunities
                             tempprop.AttachTo(addmoneybox);
                             tempprop.IsVisible = true;
                             // After AttachTo, this position is applied to the prop directly,
-                            // moving it 0.06 up from the world origin rather than from the box.
+                            // moving it 0.06 up from the box.
                             // The box itself is left unchanged.
-                            tempprop.Position = new Vector3(0f, 0, 0.06f);
+                            tempprop.Position = addmoneybox.Position + new Vector3(0f, 0, 0.06f);
                            
                             points = 0;
                         }
