@@ -1357,7 +1357,7 @@ namespace Opportunities
 
                             case 3:
                                 lastcrimelocation = 3;
-                                spawncrimenew(new Vector3(1314.506f, -1362.21f, 77.98796f), 65.8935f, 1);
+                                spawncrimenew(new Vector3(2924.544f, 1360.145f, 44.60652f), 70.22f, 1);
                                 break;
 
                             case 4:
