@@ -11,7 +11,10 @@ namespace RDR2
     {
         public event EventHandler Tick;
         public event EventHandler Aborted;
+        // The host side raises no key presses: scripts read controls through Game.
+#pragma warning disable CS0067
         public event KeyEventHandler KeyDown;
+#pragma warning restore CS0067
 
         public int Interval { get; set; }
 

@@ -196,6 +196,8 @@ namespace Opportunities.Tests
             Assert.True(PedsGone);
         }
 
+        // The rules the jobs rest on.
+
         [Fact]
         public void KillsScoreOnePointEachAndPayOnlyAboveTwo()
         {
