@@ -37,7 +37,11 @@ namespace Example
 
         private static bool Run(string[] words)
         {
-            string command = words.Length > 0 ? words[0] : "";
+            if (words.Length == 0)
+            {
+                return false;
+            }
+            string command = words[0];
             float[] numbers = new float[words.Length - 1];
             for (int i = 1; i < words.Length; i++)
             {
