@@ -1660,7 +1660,7 @@ namespace Opportunities
                     // is read through tsl immediately, before the next spawn overwrites it.
                     // Because spawnmiscped strips all weapons, the criminal's gun is given
                     // afterwards.
-                    spawnmiscped(badmodel, pos, 2f, -1);
+                    spawnmiscped(badmodel, pos, heading, -1);
                     Wait(1000);
                     if (debg == true)
                     {
@@ -1727,7 +1727,7 @@ namespace Opportunities
                 // previous victim, so case 1 checks that it exists before using it.
                 if (type == 2)
                 {
-                    spawnmiscped(badmodel, pos, 0f, -1);
+                    spawnmiscped(badmodel, pos, heading, -1);
 
                     badped = pedlist[tsl];
 
