@@ -42,6 +42,7 @@ namespace Opportunities
         private Prop boxbstraw, boxbbla;
         private int sellan = -1;
         List<Prop> proplist = new List<Prop>();
+        List<Blip> bliplist = new List<Blip>();
         private Vector3 startlocation;
         private int sellstuffswitch = -1;
         private Ped badped, goodped;
@@ -332,9 +333,10 @@ namespace Opportunities
                         {
                             Screen.DisplaySubtitle("Money added.");
                             // spawnpropnolist sets tempprop, and the next lines use that handle.
-                            // The money clip is not added to proplist, so it is not among the
-                            // props tracked there.
+                            // The money clip is added to proplist afterwards, so that it is
+                            // deleted on shutdown with the lockboxes.
                             spawnpropnolist("s_inv_moneyclip01x", addmoneybox.Position, addmoneybox.Rotation);
+                            proplist.Add(tempprop);
                             tempprop.AttachTo(addmoneybox);
                             tempprop.IsVisible = true;
                             // After AttachTo, this position is applied to the prop directly,
@@ -601,11 +603,12 @@ namespace Opportunities
         }
         /// <summary>
         /// loot1blip is overwritten on every call. Only the most recently created blip stays in a
-        /// field, so earlier blips cannot be reached from this class afterwards.
+        /// field; every blip is also kept in bliplist so that shutdown can delete it.
         /// </summary>
         private void spawnblip(Vector3 c, eBlipSprite blipt, string name)
         {
             loot1blip = World.CreateBlip(c, BlipType.Radius);
+            bliplist.Add(loot1blip);
             if (loot1blip.Exists() == true)
             {
 
@@ -881,8 +884,8 @@ namespace Opportunities
         }
         /// <summary>
         /// On shutdown, the global law changes are reversed so they do not stay in effect after the
-        /// script unloads. Then every ped in pedlist is removed. Lockbox props and blips are not
-        /// deleted here.
+        /// script unloads. Then every ped in pedlist is removed, and the lockboxes, money clips and
+        /// blips are deleted.
         /// </summary>
         private void OnShutdown(object sender, EventArgs e)
         {
@@ -890,6 +893,17 @@ namespace Opportunities
             LAW.SET_DISABLE_DISTURBANCE_CRIMES((int)Game.Player, false);
             PLAYER.CLEAR_PLAYER_WANTED_LEVEL((int)Game.Player);
             deletepedlist();
+            foreach (Prop p in proplist)
+            {
+                if (ENTITY.DOES_ENTITY_EXIST((int)p) == true)
+                {
+                    p.Delete();
+                }
+            }
+            foreach (Blip b in bliplist)
+            {
+                b.Delete();
+            }
             if (box1 != null)
             {
                 box1.Delete();

@@ -175,6 +175,11 @@ namespace RDR2
         {
             return World.Blips.Contains(this);
         }
+
+        public void Delete()
+        {
+            World.Blips.Remove(this);
+        }
     }
 
     public sealed class Model
