@@ -197,7 +197,6 @@ namespace Opportunities
                     LAW.SET_DISABLE_DISTURBANCE_CRIMES((int)Game.Player, false);
                 }
             }
-            Prop ai;
             // quitingjob is set only during the short Wait() window of a quit or abandon. It stops
             // crimes from spawning and posts from restarting while the peds are being deleted.
             if (quitingjob == false)
@@ -359,45 +358,41 @@ namespace Opportunities
                             Screen.DisplaySubtitle("Patrol around and be on the lookout for crime.");
                             if (addmoneybox == armatrolbox)
                             {
-                                // armatrolbox is tested directly against addmoneybox, and boxpmcf
-                                // likewise. The rest of the posts are compared through ai, which
-                                // points at the same prop. Either way the result is the same.
                                 nightpatrol(armatrolbox, 10);
                             }
                             if (addmoneybox == boxpmcf)
                             {
                                 nightpatrol(boxpmcf, 1);
                             }
-                            ai = addmoneybox;
-                            if (ai == boxptmb)
+                            if (addmoneybox == boxptmb)
                             {
                                 nightpatrol(boxptmb, 2);
                             }
-                            if (ai == boxpstr)
+                            if (addmoneybox == boxpstr)
                             {
                                 nightpatrol(boxpstr, 3);
                             }
-                            if (ai == boxpval)
+                            if (addmoneybox == boxpval)
                             {
                                 nightpatrol(boxpval, 4);
                             }
-                            if (ai == boxprho)
+                            if (addmoneybox == boxprho)
                             {
                                 nightpatrol(boxprho, 5);
                             }
-                            if (ai == boxpann)
+                            if (addmoneybox == boxpann)
                             {
                                 nightpatrol(boxpann, 6);
                             }
-                            if (ai == boxpvan)
+                            if (addmoneybox == boxpvan)
                             {
                                 nightpatrol(boxpvan, 7);
                             }
-                            if (ai == boxpsai)
+                            if (addmoneybox == boxpsai)
                             {
                                 nightpatrol(boxpsai, 8);
                             }
-                            if (ai == boxpbla)
+                            if (addmoneybox == boxpbla)
                             {
                                 nightpatrol(boxpbla, 9);
                             }
