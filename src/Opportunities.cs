@@ -69,7 +69,7 @@ namespace Opportunities
         List<Prop> lootlist = new List<Prop>();
         private Vector3 noncoparea;
         private int randomgun;
-        private float crimeheadint;
+        private float crimeheading;
         private int crimetype;
         private bool quitingjob = false;
         private int drptime;
@@ -209,7 +209,7 @@ namespace Opportunities
                     // right after the spawn, so each timer produces only one crime.
                     if (Game.GameTime > randcrimetimer)
                     {
-                        spawncrimenew2(crimepos, crimeheadint, crimetype);
+                        spawncrimenew2(crimepos, crimeheading, crimetype);
                         policejobtimer = false;
                     }
                 }
@@ -1815,7 +1815,7 @@ namespace Opportunities
         private void spawncrimenew(Vector3 pos, float heading, int type)
         {
             crimepos = pos;
-            crimeheadint = heading;
+            crimeheading = heading;
             crimetype = type;
             randcrimetimer = Game.GameTime + MISC.GET_RANDOM_INT_IN_RANGE(15000, 30000);
             Wait(100);
