@@ -101,7 +101,7 @@ namespace Opportunities
         private Ped temped;
         private int bsl;
         private int gsl;
-        private int tsl;
+        private int lastped;
 
         /// <summary>
         /// Interval = 1 makes OnTick run almost every frame. Because of this, every Wait() inside
@@ -1665,8 +1665,8 @@ namespace Opportunities
                     {
                         Screen.DisplaySubtitle("0" + badmodel);
                     }
-                    // spawnmiscped adds the new ped to pedlist and sets tsl to its index. badped
-                    // is read through tsl immediately, before the next spawn overwrites it.
+                    // spawnmiscped adds the new ped to pedlist and sets lastped to its index. badped
+                    // is read through lastped immediately, before the next spawn overwrites it.
                     // Because spawnmiscped strips all weapons, the criminal's gun is given
                     // afterwards.
                     spawnmiscped(badmodel, pos, heading, -1);
@@ -1675,9 +1675,9 @@ namespace Opportunities
                     {
                         Screen.DisplaySubtitle("1" + badmodel);
                     }
-                    // If the model failed to load, tsl still holds the previous index, and badped
-                    // becomes whatever old ped is stored there.
-                    badped = pedlist[tsl];
+                    // If the model failed to load, lastped still holds the previous index, and
+                    // badped becomes whatever old ped is stored there.
+                    badped = pedlist[lastped];
                     badped.Weapons.Give((WeaponHash)0x169F59F7, 900);
                     badped.Weapons.Select((WeaponHash)0x169F59F7);
                     badped.RandomizeOutfit();
@@ -1691,10 +1691,10 @@ namespace Opportunities
 
                     spawnmiscped(model2, new Vector3(pos.X + 1f, pos.Y, pos.Z), 194f, -1);
 
-                    // After the second spawn, temped and pedlist[tsl] are the same ped. For that
+                    // After the second spawn, temped and pedlist[lastped] are the same ped. For that
                     // reason the hostage setup below works on temped and goodped as the same
                     // victim.
-                    goodped = pedlist[tsl];
+                    goodped = pedlist[lastped];
 
                     temped.Task.LookAt(badped, -1);
                     temped.Task.TurnTo(badped, 5);
@@ -1738,7 +1738,7 @@ namespace Opportunities
                 {
                     spawnmiscped(badmodel, pos, heading, -1);
 
-                    badped = pedlist[tsl];
+                    badped = pedlist[lastped];
 
                     badped.Weapons.Give((WeaponHash)0x169F59F7, 900);
                     badped.Weapons.Select((WeaponHash)0x169F59F7);
@@ -1771,7 +1771,7 @@ namespace Opportunities
         /// <summary>
         /// Spawns a ped with script-controlled defaults: no weapons, flee disabled, targetable by
         /// the player, and placed in the "badder" relationship group. It is added to pedlist and
-        /// tsl is set to its index. An outfitnum of -1 gives a random outfit, and 0 or higher
+        /// lastped is set to its index. An outfitnum of -1 gives a random outfit, and 0 or higher
         /// applies that preset instead.
         /// </summary>
         private void spawnmiscped(string name, Vector3 pos, float head, int outfitnum)
@@ -1803,7 +1803,7 @@ namespace Opportunities
                 PED.SET_PED_CAN_BE_TARGETTED_BY_PLAYER((int)temped, (int)Game.Player, true);
                 temped.SetConfigFlag((ePedScriptConfigFlags)307, true);
                 pedlist.Add(temped);
-                tsl = pedlist.IndexOf(temped);
+                lastped = pedlist.IndexOf(temped);
             }
         }
 
