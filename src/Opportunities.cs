@@ -47,7 +47,7 @@ namespace Opportunities
         private int sellstuffswitch = -1;
         private Ped badped, goodped;
         private int randint2;
-        private string model2;
+        private string goodmodel;
         private int tumblnight = -1;
         private int zone, randtime;
         private int armanight = -1;
@@ -819,19 +819,19 @@ namespace Opportunities
             randint2 = MISC.GET_RANDOM_INT_IN_RANGE(0, 3);
             if (randint2 == 0)
             {
-                model2 = "A_M_M_BlWTownfolk_01";
+                goodmodel = "A_M_M_BlWTownfolk_01";
             }
             if (randint2 == 1)
             {
-                model2 = "A_M_M_BlWUpperClass_01";
+                goodmodel = "A_M_M_BlWUpperClass_01";
             }
             if (randint2 == 2)
             {
-                model2 = "A_F_M_BlWTownfolk_01";
+                goodmodel = "A_F_M_BlWTownfolk_01";
             }
             if (randint2 == 3)
             {
-                model2 = "A_F_M_BlWUpperClass_01";
+                goodmodel = "A_F_M_BlWUpperClass_01";
             }
             Model hash = new Model("A_M_M_BynRoughTravellers_01");
             hash.Request(10000);
@@ -848,7 +848,7 @@ namespace Opportunities
                 badped.Speed = 0.6f;
                 badped.SetConfigFlag((ePedScriptConfigFlags)467, true);
                 Wait(300);
-                Model hash2 = new Model(model2);
+                Model hash2 = new Model(goodmodel);
                 hash2.Request(10000);
                 if (hash2.IsValid && hash2.IsInCdImage)
                 {
@@ -1605,43 +1605,43 @@ namespace Opportunities
                 if (crimemodeltype == 0)
                 {
                     badmodel = "A_M_M_BynRoughTravellers_01";
-                    // model2 is chosen from the randint2 value left over from the previous roll. A
-                    // fresh value is rolled only after this, so each victim model depends on the
+                    // goodmodel is chosen from the randint2 value left over from the previous roll.
+                    // A fresh value is rolled only after this, so each victim model depends on the
                     // previous crime's roll. If nothing has rolled yet, randint2 is 0.
                     if (randint2 == 0)
                     {
-                        model2 = "A_M_M_BlWTownfolk_01";
+                        goodmodel = "A_M_M_BlWTownfolk_01";
                     }
                     if (randint2 == 1)
                     {
-                        model2 = "A_M_M_BlWUpperClass_01";
+                        goodmodel = "A_M_M_BlWUpperClass_01";
                     }
                     if (randint2 == 2)
                     {
-                        model2 = "A_F_M_BlWTownfolk_01";
+                        goodmodel = "A_F_M_BlWTownfolk_01";
                     }
                     if (randint2 == 3)
                     {
-                        model2 = "A_F_M_BlWUpperClass_01";
+                        goodmodel = "A_F_M_BlWUpperClass_01";
                     }
                 }
                 if (crimemodeltype == 1)
                 {
                     if (randint2 == 0)
                     {
-                        model2 = "A_M_M_BlWTownfolk_01";
+                        goodmodel = "A_M_M_BlWTownfolk_01";
                     }
                     if (randint2 == 1)
                     {
-                        model2 = "A_M_M_BlWUpperClass_01";
+                        goodmodel = "A_M_M_BlWUpperClass_01";
                     }
                     if (randint2 == 2)
                     {
-                        model2 = "A_F_M_BlWTownfolk_01";
+                        goodmodel = "A_F_M_BlWTownfolk_01";
                     }
                     if (randint2 == 3)
                     {
-                        model2 = "A_F_M_BlWUpperClass_01";
+                        goodmodel = "A_F_M_BlWUpperClass_01";
                     }
                     badmodel = "A_M_M_BynRoughTravellers_01";
                 }
@@ -1689,7 +1689,7 @@ namespace Opportunities
                     badped.Speed = 0.6f;
                     badped.SetConfigFlag((ePedScriptConfigFlags)467, true);
 
-                    spawnmiscped(model2, new Vector3(pos.X + 1f, pos.Y, pos.Z), 194f, -1);
+                    spawnmiscped(goodmodel, new Vector3(pos.X + 1f, pos.Y, pos.Z), 194f, -1);
 
                     // After the second spawn, temped and pedlist[lastped] are the same ped. For that
                     // reason the hostage setup below works on temped and goodped as the same
