@@ -1835,11 +1835,11 @@ namespace Opportunities
                 // 1287709438 is the control shown in the prompt as ~INPUT_CONTEXT~.
                 if (Game.IsControlJustPressed((eInputType)1287709438))
                 {
-                    int aya = PED._GET_FIRST_ENTITY_PED_IS_CARRYING((int)Game.Player.Character);
+                    int carried = PED._GET_FIRST_ENTITY_PED_IS_CARRYING((int)Game.Player.Character);
                     // The pickup radius is set to 0 before the carried entity is placed, so it is
                     // not picked straight back up.
-                    ENTITY._SET_ENTITY_CUSTOM_PICKUP_RADIUS(aya, 0f);
-                    TASK.TASK_PLACE_CARRIED_ENTITY_AT_COORD((int)Game.Player.Character, aya, Game.Player.Character.Position, 1f, 1);
+                    ENTITY._SET_ENTITY_CUSTOM_PICKUP_RADIUS(carried, 0f);
+                    TASK.TASK_PLACE_CARRIED_ENTITY_AT_COORD((int)Game.Player.Character, carried, Game.Player.Character.Position, 1f, 1);
                     Wait(500);
                     spawnpropnolist("s_inv_moneyclip01x", lockbox.Position, lockbox.Rotation);
                     tempprop.AttachTo(lockbox);
