@@ -1144,10 +1144,10 @@ namespace Opportunities
                     case 2:
                         crimemodeltype = 1;
                         randomcount = 7;
-                        int randrestala = MISC.GET_RANDOM_INT_IN_RANGE(0, 7);
+                        int randtmb = MISC.GET_RANDOM_INT_IN_RANGE(0, 7);
                         Wait(100);
                         Wait(300);
-                        switch (randrestala)
+                        switch (randtmb)
                         {
                             case 0:
                                 lastcrimelocation = 0;
@@ -1244,10 +1244,10 @@ namespace Opportunities
                     case 4:
                         crimemodeltype = 1;
                         randomcount = 7;
-                        int randsaint = MISC.GET_RANDOM_INT_IN_RANGE(0, 7);
+                        int randval = MISC.GET_RANDOM_INT_IN_RANGE(0, 7);
                         Wait(100);
                         Wait(300);
-                        switch (randsaint)
+                        switch (randval)
                         {
                             case 0:
                                 lastcrimelocation = 0;
@@ -1394,10 +1394,10 @@ namespace Opportunities
                     case 7:
                         crimemodeltype = 1;
                         randomcount = 7;
-                        int randval = MISC.GET_RANDOM_INT_IN_RANGE(0, 7);
+                        int randvan = MISC.GET_RANDOM_INT_IN_RANGE(0, 7);
                         Wait(100);
                         Wait(300);
-                        switch (randval)
+                        switch (randvan)
                         {
                             case 0:
                                 lastcrimelocation = 0;
