@@ -20,7 +20,7 @@ namespace Opportunities
     /// </summary>
     public class Opportunities : Script
     {
-        private int ma = 0;
+        private int mainswitch = 0;
         private Prop box1, box2;
         private Blip loot1blip;
         private Vector3 spawnlocation;
@@ -117,11 +117,12 @@ namespace Opportunities
         }
         private void OnTick(object sender, EventArgs evt)
         {
-           // ma starts at 0, so this setup runs once on the first tick and then sets ma to 1.
-           // spawnprop leaves lastprop pointing at the prop it just added. Each proplist[lastprop]
-           // read therefore has to come directly after its own spawnprop call. If a model fails to
-           // load, lastprop still holds the previous index, and the field gets the earlier box.
-           switch (ma)
+           // mainswitch starts at 0, so this setup runs once on the first tick and then sets
+           // mainswitch to 1. spawnprop leaves lastprop pointing at the prop it just added. Each
+           // proplist[lastprop] read therefore has to come directly after its own spawnprop call.
+           // If a model fails to load, lastprop still holds the previous index, and the field gets
+           // the earlier box.
+           switch (mainswitch)
             {
                 case 0:
                     // For this post the blip is not placed on the box itself. The matching start
@@ -162,7 +163,7 @@ namespace Opportunities
                     // there.
                     Wait(2220);
                     policejob = 0;
-                    ma=1;
+                    mainswitch=1;
                     break;
             }
             if(policejob > 0)
@@ -612,8 +613,8 @@ namespace Opportunities
             loot1blip.Sprite = blipt;
         }
         /// <summary>
-        /// checkifinarea and spawnboat move ma between 1 and 2, but OnTick only handles ma == 0.
-        /// Nothing shown here calls these methods.
+        /// checkifinarea and spawnboat move mainswitch between 1 and 2, but OnTick only handles
+        /// mainswitch == 0. Nothing shown here calls these methods.
         /// </summary>
         private void checkifinarea(Vector3 c)
         {
@@ -625,7 +626,7 @@ namespace Opportunities
                 {
                     timerb = Game.GameTime;
                     spawnlocation = c;
-                    ma = 2;
+                    mainswitch = 2;
                 }
             }
         }
@@ -634,7 +635,7 @@ namespace Opportunities
         {
             vehboat = World.CreateVehicle(v, spawnlocation);
             Screen.DisplaySubtitle(".");
-            ma = 1;
+            mainswitch = 1;
         }
         /// <summary>
         /// The result goes into tempprop and into the index lastprop. Callers must read
