@@ -87,7 +87,7 @@ namespace Opportunities
         private string badmodel;
         private Prop boxbhen;
         private int crimemodeltype;
-        private bool olaw = true;
+        private bool lawenabled = true;
         private Vector3 quitjobpos;
         private int lastcrimelocation;
         private int lastcrimelocation2;
@@ -171,16 +171,16 @@ namespace Opportunities
                
             }
 
-            // quitavailablepj is true only while a patrol is running. olaw acts as a one-shot
+            // quitavailablepj is true only while a patrol is running. lawenabled acts as a one-shot
             // latch, so the law-disable calls are made once on entry and reversed once on exit,
             // not repeated every tick.
             if (quitavailablepj == true)
             {
-                if(olaw == true)
+                if(lawenabled == true)
                 {
                     LAW._SET_LAW_DISABLED(true);
                     LAW.SET_DISABLE_DISTURBANCE_CRIMES((int)Game.Player, true);
-                    olaw = false;
+                    lawenabled = false;
                 }
                 // quitjobpos is the spot where the player pressed start. Coming back within 3.9
                 // units of it offers the quit prompt.
@@ -191,9 +191,9 @@ namespace Opportunities
             }
             else
             {
-                if (olaw == false)
+                if (lawenabled == false)
                 {
-                    olaw = true;
+                    lawenabled = true;
                     LAW._SET_LAW_DISABLED(false);
                     LAW.SET_DISABLE_DISTURBANCE_CRIMES((int)Game.Player, false);
                 }
@@ -966,9 +966,9 @@ namespace Opportunities
                     if (Game.IsControlJustPressed((eInputType)0xD9D0E1C0))
                     {
 
-                        // olaw is forced to true here, so the first tick with quitavailablepj set
-                        // applies the law-disable calls once.
-                        olaw = true;
+                        // lawenabled is forced to true here, so the first tick with quitavailablepj
+                        // set applies the law-disable calls once.
+                        lawenabled = true;
                         quitjobpos = Game.Player.Character.Position;
                         addmoneybox = lockbox;
                         points = 0;
