@@ -205,12 +205,12 @@ namespace Opportunities
                 if(policejobtimer == true)
                 {
                     // randcrimetimer is an absolute GameTime value in milliseconds, set by
-                    // spawncrimenew. For example, GameTime 100000 plus a random 15000 to 30000
+                    // queuecrime. For example, GameTime 100000 plus a random 15000 to 30000
                     // gives a spawn time between 115000 and 130000. policejobtimer is cleared
                     // right after the spawn, so each timer produces only one crime.
                     if (Game.GameTime > randcrimetimer)
                     {
-                        spawncrimenew2(crimepos, crimeheading, crimetype);
+                        spawncrime(crimepos, crimeheading, crimetype);
                         policejobtimer = false;
                     }
                 }
@@ -399,7 +399,7 @@ namespace Opportunities
                             }
                             // policejob = -1 leaves the main switch idle. The crime that
                             // nightpatrol just scheduled later sets it back to 1 through
-                            // spawncrimenew2.
+                            // spawncrime.
                             policejob = -1;
                         }
                         break;
@@ -529,7 +529,7 @@ namespace Opportunities
                         break;
                 }
 
-                // screwup is armed, set to 0, by spawncrimenew for every queued crime. Going
+                // screwup is armed, set to 0, by queuecrime for every queued crime. Going
                 // beyond 300 units from quitjobpos ends the patrol with the same teardown as
                 // quitnightpatrol. Inside that radius, law and wanted level are suppressed again
                 // on every tick.
@@ -1052,42 +1052,42 @@ namespace Opportunities
                         {
                             case 0:
                                 lastcrimelocation = 0;
-                                spawncrimenew(new Vector3(-2422.243f, -2427.392f, 60.215f), 199f, 2);
+                                queuecrime(new Vector3(-2422.243f, -2427.392f, 60.215f), 199f, 2);
                                 break;
 
                             case 1:
                                 lastcrimelocation = 1;
-                                spawncrimenew(new Vector3(-2414.557f, -2436.614f, 60.215f), 60f, 2);
+                                queuecrime(new Vector3(-2414.557f, -2436.614f, 60.215f), 60f, 2);
                                 break;
 
                             case 2:
                                 lastcrimelocation = 2;
-                                spawncrimenew(new Vector3(-2426.393f, -2441.084f, 60.215f), 295f, 2);
+                                queuecrime(new Vector3(-2426.393f, -2441.084f, 60.215f), 295f, 2);
                                 break;
 
                             case 3:
                                 lastcrimelocation = 3;
-                                spawncrimenew(new Vector3(-2416.401f, -2458.668f, 60.215f), 221f, 2);
+                                queuecrime(new Vector3(-2416.401f, -2458.668f, 60.215f), 221f, 2);
                                 break;
 
                             case 4:
                                 lastcrimelocation = 4;
-                                spawncrimenew(new Vector3(-2410.401f, -2458.668f, 60.215f), 221f, 2);
+                                queuecrime(new Vector3(-2410.401f, -2458.668f, 60.215f), 221f, 2);
                                 break;
 
                             case 5:
                                 lastcrimelocation = 5;
-                                spawncrimenew(new Vector3(-2460.984f, -2364.35f, 61.176f), 278f, 2);
+                                queuecrime(new Vector3(-2460.984f, -2364.35f, 61.176f), 278f, 2);
                                 break;
 
                             case 6:
                                 lastcrimelocation = 6;
-                                spawncrimenew(new Vector3(-2429.655f, -2396.448f, 61.176f), 228f, 2);
+                                queuecrime(new Vector3(-2429.655f, -2396.448f, 61.176f), 228f, 2);
                                 break;
 
                             case 7:
                                 lastcrimelocation = 7;
-                                spawncrimenew(new Vector3(-2410.625f, -2349.911f, -13.98144f), 311f, 2);
+                                queuecrime(new Vector3(-2410.625f, -2349.911f, -13.98144f), 311f, 2);
                                 break;
                         }
                         break;
@@ -1102,42 +1102,42 @@ namespace Opportunities
                         {
                             case 0:
                                 lastcrimelocation = 0;
-                                spawncrimenew(new Vector3(-3691.656f, -2637.778f, -13.6658f), 229.7401f, 1);
+                                queuecrime(new Vector3(-3691.656f, -2637.778f, -13.6658f), 229.7401f, 1);
                                 break;
 
                             case 1:
                                 lastcrimelocation = 1;
-                                spawncrimenew(new Vector3(-3673.811f, -2628.691f, -13.75198f), 356.0149f, 1);
+                                queuecrime(new Vector3(-3673.811f, -2628.691f, -13.75198f), 356.0149f, 1);
                                 break;
 
                             case 2:
                                 lastcrimelocation = 2;
-                                spawncrimenew(new Vector3(-3672.639f, -2587.671f, -13.74013f), 305.806f, 1);
+                                queuecrime(new Vector3(-3672.639f, -2587.671f, -13.74013f), 305.806f, 1);
                                 break;
 
                             case 3:
                                 lastcrimelocation = 3;
-                                spawncrimenew(new Vector3(-3674.366f, -2553.966f, -13.6124f), 359.886f, 1);
+                                queuecrime(new Vector3(-3674.366f, -2553.966f, -13.6124f), 359.886f, 1);
                                 break;
 
                             case 4:
                                 lastcrimelocation = 4;
-                                spawncrimenew(new Vector3(-3624.451f, -2592.037f, -13.99565f), 187.1723f, 2);
+                                queuecrime(new Vector3(-3624.451f, -2592.037f, -13.99565f), 187.1723f, 2);
                                 break;
 
                             case 5:
                                 lastcrimelocation = 5;
-                                spawncrimenew(new Vector3(-3648.871f, -2636.242f, -13.93069f), 84.70202f, 2);
+                                queuecrime(new Vector3(-3648.871f, -2636.242f, -13.93069f), 84.70202f, 2);
                                 break;
 
                             case 6:
                                 lastcrimelocation = 6;
-                                spawncrimenew(new Vector3(-3605.882f, -2656.681f, -11.31848f), 45.11447f, 2);
+                                queuecrime(new Vector3(-3605.882f, -2656.681f, -11.31848f), 45.11447f, 2);
                                 break;
 
                             case 7:
                                 lastcrimelocation = 7;
-                                spawncrimenew(new Vector3(-3705.879f, -2641.031f, -13.98144f), 237.7998f, 2);
+                                queuecrime(new Vector3(-3705.879f, -2641.031f, -13.98144f), 237.7998f, 2);
                                 break;
                         }
                         break;
@@ -1152,42 +1152,42 @@ namespace Opportunities
                         {
                             case 0:
                                 lastcrimelocation = 0;
-                                spawncrimenew(new Vector3(-5456.667f, -2908.957f, 0.7368363f), 219f, 2);
+                                queuecrime(new Vector3(-5456.667f, -2908.957f, 0.7368363f), 219f, 2);
                                 break;
 
                             case 1:
                                 lastcrimelocation = 1;
-                                spawncrimenew(new Vector3(-5426.97f, -2915.593f, 1.679939f), 72.54972f, 2);
+                                queuecrime(new Vector3(-5426.97f, -2915.593f, 1.679939f), 72.54972f, 2);
                                 break;
 
                             case 2:
                                 lastcrimelocation = 2;
-                                spawncrimenew(new Vector3(-5504.12f, -2971.98f, -0.7586014f), 14.59567f, 2);
+                                queuecrime(new Vector3(-5504.12f, -2971.98f, -0.7586014f), 14.59567f, 2);
                                 break;
 
                             case 3:
                                 lastcrimelocation = 3;
-                                spawncrimenew(new Vector3(-5542.981f, -2948.99f, -1.318197f), 198.1456f, 1);
+                                queuecrime(new Vector3(-5542.981f, -2948.99f, -1.318197f), 198.1456f, 1);
                                 break;
 
                             case 4:
                                 lastcrimelocation = 4;
-                                spawncrimenew(new Vector3(-5498.733f, -2890.851f, -4.7221f), 74.82272f, 1);
+                                queuecrime(new Vector3(-5498.733f, -2890.851f, -4.7221f), 74.82272f, 1);
                                 break;
 
                             case 5:
                                 lastcrimelocation = 5;
-                                spawncrimenew(new Vector3(-5536.2f, -2882.697f, -4.473947f), 352.028f, 1);
+                                queuecrime(new Vector3(-5536.2f, -2882.697f, -4.473947f), 352.028f, 1);
                                 break;
 
                             case 6:
                                 lastcrimelocation = 6;
-                                spawncrimenew(new Vector3(-5486.667f, -2931.884f, -0.4569067f), 235.6062f, 2);
+                                queuecrime(new Vector3(-5486.667f, -2931.884f, -0.4569067f), 235.6062f, 2);
                                 break;
 
                             case 7:
                                 lastcrimelocation = 7;
-                                spawncrimenew(new Vector3(-5426.97f, -2915.593f, 1.679939f), 72.54972f, 2);
+                                queuecrime(new Vector3(-5426.97f, -2915.593f, 1.679939f), 72.54972f, 2);
                                 break;
                         }
                         break;
@@ -1202,42 +1202,42 @@ namespace Opportunities
                         {
                             case 0:
                                 lastcrimelocation = 0;
-                                spawncrimenew(new Vector3(-1810.355f, -429.3759f, 158.0296f), 335.3865f, 1);
+                                queuecrime(new Vector3(-1810.355f, -429.3759f, 158.0296f), 335.3865f, 1);
                                 break;
 
                             case 1:
                                 lastcrimelocation = 1;
-                                spawncrimenew(new Vector3(-1814.552f, -379.1732f, 161.3802f), 92.43447f, 1);
+                                queuecrime(new Vector3(-1814.552f, -379.1732f, 161.3802f), 92.43447f, 1);
                                 break;
 
                             case 2:
                                 lastcrimelocation = 2;
-                                spawncrimenew(new Vector3(-1788.745f, -393.644f, 160.2318f), 242.1339f, 1);
+                                queuecrime(new Vector3(-1788.745f, -393.644f, 160.2318f), 242.1339f, 1);
                                 break;
 
                             case 3:
                                 lastcrimelocation = 3;
-                                spawncrimenew(new Vector3(-1771.881f, -362.3922f, 160.3704f), 59.20446f, 1);
+                                queuecrime(new Vector3(-1771.881f, -362.3922f, 160.3704f), 59.20446f, 1);
                                 break;
 
                             case 4:
                                 lastcrimelocation = 4;
-                                spawncrimenew(new Vector3(-1816.033f, -358.1633f, 162.0926f), 258.0741f, 1);
+                                queuecrime(new Vector3(-1816.033f, -358.1633f, 162.0926f), 258.0741f, 1);
                                 break;
 
                             case 5:
                                 lastcrimelocation = 5;
-                                spawncrimenew(new Vector3(-1810.355f, -429.3759f, 158.0296f), 335.3865f, 1);
+                                queuecrime(new Vector3(-1810.355f, -429.3759f, 158.0296f), 335.3865f, 1);
                                 break;
 
                             case 6:
                                 lastcrimelocation = 6;
-                                spawncrimenew(new Vector3(-1771.881f, -362.3922f, 160.3704f), 59.20446f, 1);
+                                queuecrime(new Vector3(-1771.881f, -362.3922f, 160.3704f), 59.20446f, 1);
                                 break;
 
                             case 7:
                                 lastcrimelocation = 7;
-                                spawncrimenew(new Vector3(-1762.944f, -432.7927f, 155.227f), 53.53973f, 2);
+                                queuecrime(new Vector3(-1762.944f, -432.7927f, 155.227f), 53.53973f, 2);
                                 break;
                         }
                         break;
@@ -1252,42 +1252,42 @@ namespace Opportunities
                         {
                             case 0:
                                 lastcrimelocation = 0;
-                                spawncrimenew(new Vector3(-238.1461f, 664.9467f, 113.2899f), 70.07725f, 2);
+                                queuecrime(new Vector3(-238.1461f, 664.9467f, 113.2899f), 70.07725f, 2);
                                 break;
 
                             case 1:
                                 lastcrimelocation = 1;
-                                spawncrimenew(new Vector3(-262.1111f, 748.5346f, 117.3293f), 109.8098f, 1);
+                                queuecrime(new Vector3(-262.1111f, 748.5346f, 117.3293f), 109.8098f, 1);
                                 break;
 
                             case 2:
                                 lastcrimelocation = 2;
-                                spawncrimenew(new Vector3(-314.2469f, 754.2459f, 117.3672f), 105.4552f, 1);
+                                queuecrime(new Vector3(-314.2469f, 754.2459f, 117.3672f), 105.4552f, 1);
                                 break;
 
                             case 3:
                                 lastcrimelocation = 3;
-                                spawncrimenew(new Vector3(-289.0548f, 769.6465f, 118.7003f), 133.0483f, 1);
+                                queuecrime(new Vector3(-289.0548f, 769.6465f, 118.7003f), 133.0483f, 1);
                                 break;
 
                             case 4:
                                 lastcrimelocation = 4;
-                                spawncrimenew(new Vector3(-300.7897f, 816.3164f, 118.417f), 331.8742f, 1);
+                                queuecrime(new Vector3(-300.7897f, 816.3164f, 118.417f), 331.8742f, 1);
                                 break;
 
                             case 5:
                                 lastcrimelocation = 5;
-                                spawncrimenew(new Vector3(-257.1647f, 856.0131f, 123.0087f), 77.71346f, 1);
+                                queuecrime(new Vector3(-257.1647f, 856.0131f, 123.0087f), 77.71346f, 1);
                                 break;
 
                             case 6:
                                 lastcrimelocation = 6;
-                                spawncrimenew(new Vector3(-329.6752f, 811.504f, 117.1332f), 182.1439f, 1);
+                                queuecrime(new Vector3(-329.6752f, 811.504f, 117.1332f), 182.1439f, 1);
                                 break;
 
                             case 7:
                                 lastcrimelocation = 7;
-                                spawncrimenew(new Vector3(-367.6172f, 755.0471f, 115.6961f), 151.2902f, 1);
+                                queuecrime(new Vector3(-367.6172f, 755.0471f, 115.6961f), 151.2902f, 1);
                                 break;
                         }
                         break;
@@ -1302,42 +1302,42 @@ namespace Opportunities
                         {
                             case 0:
                                 lastcrimelocation = 0;
-                                spawncrimenew(new Vector3(1357.809f, -1293.706f, 76.67056f), 317.2347f, 1);
+                                queuecrime(new Vector3(1357.809f, -1293.706f, 76.67056f), 317.2347f, 1);
                                 break;
 
                             case 1:
                                 lastcrimelocation = 1;
-                                spawncrimenew(new Vector3(1300.102f, -1330.552f, 77.17146f), 223.05f, 1);
+                                queuecrime(new Vector3(1300.102f, -1330.552f, 77.17146f), 223.05f, 1);
                                 break;
 
                             case 2:
                                 lastcrimelocation = 2;
-                                spawncrimenew(new Vector3(1331.019f, -1335.096f, 77.60619f), 177.884f, 1);
+                                queuecrime(new Vector3(1331.019f, -1335.096f, 77.60619f), 177.884f, 1);
                                 break;
 
                             case 3:
                                 lastcrimelocation = 3;
-                                spawncrimenew(new Vector3(1314.506f, -1362.21f, 77.98796f), 65.8935f, 1);
+                                queuecrime(new Vector3(1314.506f, -1362.21f, 77.98796f), 65.8935f, 1);
                                 break;
 
                             case 4:
                                 lastcrimelocation = 4;
-                                spawncrimenew(new Vector3(1377.996f, -1295.505f, 76.93399f), 1.994052f, 1);
+                                queuecrime(new Vector3(1377.996f, -1295.505f, 76.93399f), 1.994052f, 1);
                                 break;
 
                             case 5:
                                 lastcrimelocation = 5;
-                                spawncrimenew(new Vector3(1333.556f, -1292.271f, 80.23869f), 83.32409f, 2);
+                                queuecrime(new Vector3(1333.556f, -1292.271f, 80.23869f), 83.32409f, 2);
                                 break;
 
                             case 6:
                                 lastcrimelocation = 6;
-                                spawncrimenew(new Vector3(1331.019f, -1335.096f, 77.60619f), 177.884f, 1);
+                                queuecrime(new Vector3(1331.019f, -1335.096f, 77.60619f), 177.884f, 1);
                                 break;
 
                             case 7:
                                 lastcrimelocation = 7;
-                                spawncrimenew(new Vector3(1357.809f, -1293.706f, 76.67056f), 317.2347f, 1);
+                                queuecrime(new Vector3(1357.809f, -1293.706f, 76.67056f), 317.2347f, 1);
                                 break;
                         }
                         break;
@@ -1352,42 +1352,42 @@ namespace Opportunities
                         {
                             case 0:
                                 lastcrimelocation = 0;
-                                spawncrimenew(new Vector3(2924.544f, 1360.145f, 44.60652f), 70.22f, 1);
+                                queuecrime(new Vector3(2924.544f, 1360.145f, 44.60652f), 70.22f, 1);
                                 break;
 
                             case 1:
                                 lastcrimelocation = 1;
-                                spawncrimenew(new Vector3(2954.641f, 1317.993f, 44.75607f), 64.25864f, 2);
+                                queuecrime(new Vector3(2954.641f, 1317.993f, 44.75607f), 64.25864f, 2);
                                 break;
 
                             case 2:
                                 lastcrimelocation = 2;
-                                spawncrimenew(new Vector3(2944.002f, 1415.272f, 44.72999f), 333.9463f, 1);
+                                queuecrime(new Vector3(2944.002f, 1415.272f, 44.72999f), 333.9463f, 1);
                                 break;
 
                             case 3:
                                 lastcrimelocation = 3;
-                                spawncrimenew(new Vector3(2924.544f, 1360.145f, 44.60652f), 70.22f, 1);
+                                queuecrime(new Vector3(2924.544f, 1360.145f, 44.60652f), 70.22f, 1);
                                 break;
 
                             case 4:
                                 lastcrimelocation = 4;
-                                spawncrimenew(new Vector3(2914.696f, 1400.798f, 53.97652f), 195.3105f, 1);
+                                queuecrime(new Vector3(2914.696f, 1400.798f, 53.97652f), 195.3105f, 1);
                                 break;
 
                             case 5:
                                 lastcrimelocation = 5;
-                                spawncrimenew(new Vector3(3008.471f, 1391.611f, 41.80796f), 208.0862f, 1);
+                                queuecrime(new Vector3(3008.471f, 1391.611f, 41.80796f), 208.0862f, 1);
                                 break;
 
                             case 6:
                                 lastcrimelocation = 6;
-                                spawncrimenew(new Vector3(2903.167f, 1444.713f, 57.6671f), 325.0577f, 1);
+                                queuecrime(new Vector3(2903.167f, 1444.713f, 57.6671f), 325.0577f, 1);
                                 break;
 
                             case 7:
                                 lastcrimelocation = 7;
-                                spawncrimenew(new Vector3(3015.198f, 1345.744f, 42.64459f), 256.692f, 1);
+                                queuecrime(new Vector3(3015.198f, 1345.744f, 42.64459f), 256.692f, 1);
                                 break;
                         }
                         break;
@@ -1402,42 +1402,42 @@ namespace Opportunities
                         {
                             case 0:
                                 lastcrimelocation = 0;
-                                spawncrimenew(new Vector3(2932.688f, 543.0654f, 45.16086f), 167.028f, 1);
+                                queuecrime(new Vector3(2932.688f, 543.0654f, 45.16086f), 167.028f, 1);
                                 break;
 
                             case 1:
                                 lastcrimelocation = 1;
-                                spawncrimenew(new Vector3(2937.727f, 503.3905f, 45.77224f), 182.9891f, 1);
+                                queuecrime(new Vector3(2937.727f, 503.3905f, 45.77224f), 182.9891f, 1);
                                 break;
 
                             case 2:
                                 lastcrimelocation = 2;
-                                spawncrimenew(new Vector3(2954.66f, 457.3212f, 49.19406f), 273.1786f, 1);
+                                queuecrime(new Vector3(2954.66f, 457.3212f, 49.19406f), 273.1786f, 1);
                                 break;
 
                             case 3:
                                 lastcrimelocation = 3;
-                                spawncrimenew(new Vector3(2985.274f, 499.708f, 42.04726f), 3.86537f, 1);
+                                queuecrime(new Vector3(2985.274f, 499.708f, 42.04726f), 3.86537f, 1);
                                 break;
 
                             case 4:
                                 lastcrimelocation = 4;
-                                spawncrimenew(new Vector3(2986.858f, 601.4098f, 42.1548f), 298.6222f, 1);
+                                queuecrime(new Vector3(2986.858f, 601.4098f, 42.1548f), 298.6222f, 1);
                                 break;
 
                             case 5:
                                 lastcrimelocation = 5;
-                                spawncrimenew(new Vector3(3022.046f, 569.3276f, 44.72783f), 173.6022f, 2);
+                                queuecrime(new Vector3(3022.046f, 569.3276f, 44.72783f), 173.6022f, 2);
                                 break;
 
                             case 6:
                                 lastcrimelocation = 6;
-                                spawncrimenew(new Vector3(2937.727f, 503.3905f, 45.77224f), 182.9891f, 1);
+                                queuecrime(new Vector3(2937.727f, 503.3905f, 45.77224f), 182.9891f, 1);
                                 break;
 
                             case 7:
                                 lastcrimelocation = 7;
-                                spawncrimenew(new Vector3(2932.688f, 543.0654f, 45.16086f), 167.028f, 1);
+                                queuecrime(new Vector3(2932.688f, 543.0654f, 45.16086f), 167.028f, 1);
                                 break;
                         }
                         break;
@@ -1452,42 +1452,42 @@ namespace Opportunities
                         {
                             case 0:
                                 lastcrimelocation = 0;
-                                spawncrimenew(new Vector3(2687.159f, -1191.212f, 52.9631f), 133.5697f, 1);
+                                queuecrime(new Vector3(2687.159f, -1191.212f, 52.9631f), 133.5697f, 1);
                                 break;
 
                             case 1:
                                 lastcrimelocation = 1;
-                                spawncrimenew(new Vector3(2643.775f, -1179.866f, 53.30478f), 29.93525f, 1);
+                                queuecrime(new Vector3(2643.775f, -1179.866f, 53.30478f), 29.93525f, 1);
                                 break;
 
                             case 2:
                                 lastcrimelocation = 2;
-                                spawncrimenew(new Vector3(2566.599f, -1186.963f, 53.91939f), 75.12982f, 1);
+                                queuecrime(new Vector3(2566.599f, -1186.963f, 53.91939f), 75.12982f, 1);
                                 break;
 
                             case 3:
                                 lastcrimelocation = 3;
-                                spawncrimenew(new Vector3(2472.85f, -1198.095f, 48.27327f), 217.5069f, 1);
+                                queuecrime(new Vector3(2472.85f, -1198.095f, 48.27327f), 217.5069f, 1);
                                 break;
 
                             case 4:
                                 lastcrimelocation = 4;
-                                spawncrimenew(new Vector3(2567.286f, -1312.682f, 49.09097f), 193.3765f, 1);
+                                queuecrime(new Vector3(2567.286f, -1312.682f, 49.09097f), 193.3765f, 1);
                                 break;
 
                             case 5:
                                 lastcrimelocation = 5;
-                                spawncrimenew(new Vector3(2625.941f, -1381.978f, 46.1747f), 298.3027f, 1);
+                                queuecrime(new Vector3(2625.941f, -1381.978f, 46.1747f), 298.3027f, 1);
                                 break;
 
                             case 6:
                                 lastcrimelocation = 6;
-                                spawncrimenew(new Vector3(2733.749f, -1256.965f, 49.78973f), 313.2056f, 1);
+                                queuecrime(new Vector3(2733.749f, -1256.965f, 49.78973f), 313.2056f, 1);
                                 break;
 
                             case 7:
                                 lastcrimelocation = 7;
-                                spawncrimenew(new Vector3(2735.678f, -1220.047f, 49.61335f), 60.34127f, 1);
+                                queuecrime(new Vector3(2735.678f, -1220.047f, 49.61335f), 60.34127f, 1);
                                 break;
                         }
                         break;
@@ -1502,42 +1502,42 @@ namespace Opportunities
                         {
                             case 0:
                                 lastcrimelocation = 0;
-                                spawncrimenew(new Vector3(-776.7299f, -1302.269f, 43.82888f), 167.0615f, 1);
+                                queuecrime(new Vector3(-776.7299f, -1302.269f, 43.82888f), 167.0615f, 1);
                                 break;
 
                             case 1:
                                 lastcrimelocation = 1;
-                                spawncrimenew(new Vector3(-828.6655f, -1308.46f, 43.61845f), 95.59582f, 1);
+                                queuecrime(new Vector3(-828.6655f, -1308.46f, 43.61845f), 95.59582f, 1);
                                 break;
 
                             case 2:
                                 lastcrimelocation = 2;
-                                spawncrimenew(new Vector3(-867.1309f, -1307.792f, 43.0123f), 60.59509f, 1);
+                                queuecrime(new Vector3(-867.1309f, -1307.792f, 43.0123f), 60.59509f, 1);
                                 break;
 
                             case 3:
                                 lastcrimelocation = 3;
-                                spawncrimenew(new Vector3(-879.9211f, -1427.136f, 44.62048f), 240.6214f, 1);
+                                queuecrime(new Vector3(-879.9211f, -1427.136f, 44.62048f), 240.6214f, 1);
                                 break;
 
                             case 4:
                                 lastcrimelocation = 4;
-                                spawncrimenew(new Vector3(-779.3781f, -1403.678f, 43.74357f), 252.371f, 1);
+                                queuecrime(new Vector3(-779.3781f, -1403.678f, 43.74357f), 252.371f, 1);
                                 break;
 
                             case 5:
                                 lastcrimelocation = 5;
-                                spawncrimenew(new Vector3(-769.8984f, -1373.904f, 43.59531f), 2.302059f, 1);
+                                queuecrime(new Vector3(-769.8984f, -1373.904f, 43.59531f), 2.302059f, 1);
                                 break;
 
                             case 6:
                                 lastcrimelocation = 6;
-                                spawncrimenew(new Vector3(-732.7989f, -1242.776f, 44.73606f), 264.078f, 1);
+                                queuecrime(new Vector3(-732.7989f, -1242.776f, 44.73606f), 264.078f, 1);
                                 break;
 
                             case 7:
                                 lastcrimelocation = 7;
-                                spawncrimenew(new Vector3(-824.9937f, -1358.928f, 43.62946f), 10.55943f, 1);
+                                queuecrime(new Vector3(-824.9937f, -1358.928f, 43.62946f), 10.55943f, 1);
                                 break;
                         }
                         break;
@@ -1552,42 +1552,42 @@ namespace Opportunities
                         {
                             case 0:
                                 lastcrimelocation = 0;
-                                spawncrimenew(new Vector3(-3688.422f, -2573.484f, -13.7301f), 73.6945f, 1);
+                                queuecrime(new Vector3(-3688.422f, -2573.484f, -13.7301f), 73.6945f, 1);
                                 break;
 
                             case 1:
                                 lastcrimelocation = 1;
-                                spawncrimenew(new Vector3(-3690.24f, -2639.462f, -13.65201f), 214.649f, 1);
+                                queuecrime(new Vector3(-3690.24f, -2639.462f, -13.65201f), 214.649f, 1);
                                 break;
 
                             case 2:
                                 lastcrimelocation = 2;
-                                spawncrimenew(new Vector3(-3654.017f, -2638.805f, -13.89955f), 304.3595f, 1);
+                                queuecrime(new Vector3(-3654.017f, -2638.805f, -13.89955f), 304.3595f, 1);
                                 break;
 
                             case 3:
                                 lastcrimelocation = 3;
-                                spawncrimenew(new Vector3(-3601.972f, -2614.628f, -13.83559f), 320.8989f, 1);
+                                queuecrime(new Vector3(-3601.972f, -2614.628f, -13.83559f), 320.8989f, 1);
                                 break;
 
                             case 4:
                                 lastcrimelocation = 4;
-                                spawncrimenew(new Vector3(-3599.49f, -2660.039f, -11.03463f), 129.7488f, 1);
+                                queuecrime(new Vector3(-3599.49f, -2660.039f, -11.03463f), 129.7488f, 1);
                                 break;
 
                             case 5:
                                 lastcrimelocation = 5;
-                                spawncrimenew(new Vector3(-3647.367f, -2580.78f, -13.58654f), 36.56126f, 1);
+                                queuecrime(new Vector3(-3647.367f, -2580.78f, -13.58654f), 36.56126f, 1);
                                 break;
 
                             case 6:
                                 lastcrimelocation = 6;
-                                spawncrimenew(new Vector3(-3692.973f, -2533.608f, -13.85608f), 322.1459f, 1);
+                                queuecrime(new Vector3(-3692.973f, -2533.608f, -13.85608f), 322.1459f, 1);
                                 break;
 
                             case 7:
                                 lastcrimelocation = 7;
-                                spawncrimenew(new Vector3(-3690.24f, -2639.462f, -13.65201f), 214.649f, 1);
+                                queuecrime(new Vector3(-3690.24f, -2639.462f, -13.65201f), 214.649f, 1);
                                 break;
                         }
                         break;
@@ -1599,7 +1599,7 @@ namespace Opportunities
         /// from the last crime are deleted first, so there is only ever one active pair. Both crime
         /// model types resolve to the same models.
         /// </summary>
-        private void spawncrimenew2(Vector3 pos, float heading, int type)
+        private void spawncrime(Vector3 pos, float heading, int type)
         {
             if (quitingjob == false)
             {
@@ -1810,10 +1810,10 @@ namespace Opportunities
 
         /// <summary>
         /// This does not spawn anything. It saves the crime's position, heading and type and sets a
-        /// random 15 to 30 second timer, after which OnTick calls spawncrimenew2. It also arms the
+        /// random 15 to 30 second timer, after which OnTick calls spawncrime. It also arms the
         /// 300-unit abandon check.
         /// </summary>
-        private void spawncrimenew(Vector3 pos, float heading, int type)
+        private void queuecrime(Vector3 pos, float heading, int type)
         {
             crimepos = pos;
             crimeheading = heading;
