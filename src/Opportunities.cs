@@ -695,19 +695,19 @@ namespace Opportunities
                     randint = MISC.GET_RANDOM_INT_IN_RANGE(0, 3);
                     if (randint == 0)
                     {
-                        spawnd(new Vector3(-807f, -1286f, 43f), 194f, new Vector3(-807, -1284f, 43f));
+                        spawnholdup(new Vector3(-807f, -1286f, 43f), 194f, new Vector3(-807, -1284f, 43f));
                     }
                     if (randint == 1)
                     {
-                        spawnd(new Vector3(-792f, -1278f, 43f), 352f, new Vector3(-792, -1280f, 43f));
+                        spawnholdup(new Vector3(-792f, -1278f, 43f), 352f, new Vector3(-792, -1280f, 43f));
                     }
                     if (randint == 2)
                     {
-                        spawnd(new Vector3(-755f, -1306f, 43f), 13f, new Vector3(-755, -1304f, 43f));
+                        spawnholdup(new Vector3(-755f, -1306f, 43f), 13f, new Vector3(-755, -1304f, 43f));
                     }
                     if (randint == 3)
                     {
-                        spawnd(new Vector3(-824f, -1376f, 43f), 295f, new Vector3(-822, -1376f, 43f));
+                        spawnholdup(new Vector3(-824f, -1376f, 43f), 295f, new Vector3(-822, -1376f, 43f));
                     }
                 }
             }
@@ -718,15 +718,15 @@ namespace Opportunities
                     randint = MISC.GET_RANDOM_INT_IN_RANGE(1, 3);
                     if (randint == 1)
                     {
-                        spawnd(new Vector3(-765f, -1370f, 43f), 352f, new Vector3(-762, -1371f, 43f));
+                        spawnholdup(new Vector3(-765f, -1370f, 43f), 352f, new Vector3(-762, -1371f, 43f));
                     }
                     if (randint == 2)
                     {
-                        spawnd(new Vector3(-826f, -1358f, 43f), 13f, new Vector3(-824, -1358f, 43f));
+                        spawnholdup(new Vector3(-826f, -1358f, 43f), 13f, new Vector3(-824, -1358f, 43f));
                     }
                     if (randint == 3)
                     {
-                        spawnd(new Vector3(-824f, -1376f, 43f), 295f, new Vector3(-822, -1376f, 43f));
+                        spawnholdup(new Vector3(-824f, -1376f, 43f), 295f, new Vector3(-822, -1376f, 43f));
                     }
                 }
             }
@@ -737,19 +737,19 @@ namespace Opportunities
                     randint = MISC.GET_RANDOM_INT_IN_RANGE(0, 3);
                     if (randint == 1)
                     {
-                        spawnd(new Vector3(-807f, -1286f, 43f), 194f, new Vector3(-807, -1284f, 43f));
+                        spawnholdup(new Vector3(-807f, -1286f, 43f), 194f, new Vector3(-807, -1284f, 43f));
                     }
                     if (randint == 2)
                     {
-                        spawnd(new Vector3(-826f, -1358f, 43f), 13f, new Vector3(-824, -1358f, 43f));
+                        spawnholdup(new Vector3(-826f, -1358f, 43f), 13f, new Vector3(-824, -1358f, 43f));
                     }
                     if (randint == 3)
                     {
-                        spawnd(new Vector3(-823f, -1305f, 43f), 295f, new Vector3(-822, -1304f, 43f));
+                        spawnholdup(new Vector3(-823f, -1305f, 43f), 295f, new Vector3(-822, -1304f, 43f));
                     }
                     if (randint == 0)
                     {
-                        spawnd(new Vector3(-771f, -1301f, 43f), 295f, new Vector3(-170, -1299f, 43f));
+                        spawnholdup(new Vector3(-771f, -1301f, 43f), 295f, new Vector3(-170, -1299f, 43f));
                     }
                 }
             }
@@ -760,19 +760,19 @@ namespace Opportunities
                     randint = MISC.GET_RANDOM_INT_IN_RANGE(0, 3);
                     if (randint == 1)
                     {
-                        spawnd(new Vector3(-755f, -1306f, 43f), 13f, new Vector3(-755, -1304f, 43f));
+                        spawnholdup(new Vector3(-755f, -1306f, 43f), 13f, new Vector3(-755, -1304f, 43f));
                     }
                     if (randint == 2)
                     {
-                        spawnd(new Vector3(-826f, -1358f, 43f), 13f, new Vector3(-824, -1358f, 43f));
+                        spawnholdup(new Vector3(-826f, -1358f, 43f), 13f, new Vector3(-824, -1358f, 43f));
                     }
                     if (randint == 3)
                     {
-                        spawnd(new Vector3(-823f, -1305f, 43f), 295f, new Vector3(-822, -1304f, 43f));
+                        spawnholdup(new Vector3(-823f, -1305f, 43f), 295f, new Vector3(-822, -1304f, 43f));
                     }
                     if (randint == 0)
                     {
-                        spawnd(new Vector3(-771f, -1301f, 43f), 295f, new Vector3(-170, -1299f, 43f));
+                        spawnholdup(new Vector3(-771f, -1301f, 43f), 295f, new Vector3(-170, -1299f, 43f));
                     }
                 }
             }
@@ -783,27 +783,27 @@ namespace Opportunities
                     randint = MISC.GET_RANDOM_INT_IN_RANGE(0, 5);
                     if (randint == 1)
                     {
-                        spawnd(new Vector3(-755f, -1306f, 43f), 13f, new Vector3(-755, -1304f, 43f));
+                        spawnholdup(new Vector3(-755f, -1306f, 43f), 13f, new Vector3(-755, -1304f, 43f));
                     }
                     if (randint == 2)
                     {
-                        spawnd(new Vector3(-826f, -1358f, 43f), 13f, new Vector3(-824, -1358f, 43f));
+                        spawnholdup(new Vector3(-826f, -1358f, 43f), 13f, new Vector3(-824, -1358f, 43f));
                     }
                     if (randint == 3)
                     {
-                        spawnd(new Vector3(-823f, -1305f, 43f), 295f, new Vector3(-822, -1304f, 43f));
+                        spawnholdup(new Vector3(-823f, -1305f, 43f), 295f, new Vector3(-822, -1304f, 43f));
                     }
                     if (randint == 0)
                     {
-                        spawnd(new Vector3(-771f, -1301f, 43f), 295f, new Vector3(-170, -1299f, 43f));
+                        spawnholdup(new Vector3(-771f, -1301f, 43f), 295f, new Vector3(-170, -1299f, 43f));
                     }
                     if (randint == 4)
                     {
-                        spawnd(new Vector3(-765f, -1370f, 43f), 352f, new Vector3(-762, -1371f, 43f));
+                        spawnholdup(new Vector3(-765f, -1370f, 43f), 352f, new Vector3(-762, -1371f, 43f));
                     }
                     if (randint == 5)
                     {
-                        spawnd(new Vector3(-792f, -1278f, 43f), 352f, new Vector3(-792, -1280f, 43f));
+                        spawnholdup(new Vector3(-792f, -1278f, 43f), 352f, new Vector3(-792, -1280f, 43f));
                     }
                 }
             }
@@ -812,7 +812,7 @@ namespace Opportunities
         /// This places a criminal and a hostage in one step: the victim raises its hands and the
         /// criminal aims at it. blkp = 2 is set only when both peds were created.
         /// </summary>
-        private void spawnd(Vector3 criminalpos, float heading, Vector3 vicpos)
+        private void spawnholdup(Vector3 criminalpos, float heading, Vector3 vicpos)
         {
             randomgun = MISC.GET_RANDOM_INT_IN_RANGE(0, 3);
             ignore = 0;
