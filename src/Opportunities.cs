@@ -74,7 +74,7 @@ namespace Opportunities
         private bool quitingjob = false;
         private int drptime;
         private bool policejobtimer = false;
-        private Ped previousbedped;
+        private Ped previousbadped;
         private Ped previousdeadped;
         private Ped anima;
         private int lastprop;
@@ -425,7 +425,7 @@ namespace Opportunities
                         if (blkp == 2)
                         {
                             getridoflastped = -1;
-                            previousbedped.Delete();
+                            previousbadped.Delete();
                             if (ENTITY.DOES_ENTITY_EXIST((int)previousdeadped) == true)
                             {
                                 previousdeadped.Delete();
