@@ -78,7 +78,7 @@ namespace Opportunities.Tests
         private Prop MoneyClip(Prop lockbox) => host.Entities.OfType<Prop>().SingleOrDefault(p => p.Model.Name == "s_inv_moneyclip01x" && p.AttachedTo == lockbox);
 
         [Fact]
-        public void J1_FirstTickPlacesTheTenPosts()
+        public void FirstTickPlacesTheTenPosts()
         {
             var boxes = host.Entities.OfType<Prop>().Where(p => p.Model.Name == "s_lootablemoneybox").ToList();
             Assert.Equal(10, boxes.Count);
@@ -91,7 +91,7 @@ namespace Opportunities.Tests
         }
 
         [Fact]
-        public void J2_JumpAtAPostStartsAPatrol()
+        public void JumpAtAPostStartsAPatrol()
         {
             Goto(FirstPostStart + new Vector3(3.8f, 0, 0));
             Assert.Equal(StartPrompt, LastSubtitle);
@@ -103,7 +103,7 @@ namespace Opportunities.Tests
         }
 
         [Fact]
-        public void J3_ACrimeAppearsAtThePost15To30SecondsLater()
+        public void ACrimeAppearsAtThePost15To30SecondsLater()
         {
             StartPatrol(RobberyPost);
             int queued = Game.GameTime;
@@ -124,7 +124,7 @@ namespace Opportunities.Tests
         }
 
         [Fact]
-        public void J4_StoppingCrimesScoresAndPaysAtTheLockbox()
+        public void StoppingCrimesScoresAndPaysAtTheLockbox()
         {
             StartPatrol(RobberyPost);
             Ped criminal = AwaitCrime();
@@ -155,7 +155,7 @@ namespace Opportunities.Tests
         }
 
         [Fact]
-        public void J5_JumpAtTheQuitSpotEndsThePatrol()
+        public void JumpAtTheQuitSpotEndsThePatrol()
         {
             Vector3 quitSpot = StartPatrol(RobberyPost);
             AwaitCrime();
@@ -171,7 +171,7 @@ namespace Opportunities.Tests
         }
 
         [Fact]
-        public void J6_GoingBeyond300UnitsAbandonsTheJob()
+        public void GoingBeyond300UnitsAbandonsTheJob()
         {
             StartPatrol(RobberyPost);
             AwaitCrime();
@@ -185,7 +185,7 @@ namespace Opportunities.Tests
         }
 
         [Fact]
-        public void J7_UnloadingRestoresTheLawAndDeletesThePeds()
+        public void UnloadingRestoresTheLawAndDeletesThePeds()
         {
             StartPatrol(RobberyPost);
             AwaitCrime();
