@@ -576,7 +576,7 @@ namespace Opportunities
                         break;
                 }
 
-                // This switch is never armed in the shown flow: spawntown1on1 sets it to -1, and
+                // This switch is never armed in this script: spawntown1on1 sets it to -1, and
                 // nothing else here sets it to 0. When it is armed, the -2 value leaves it parked
                 // and idle after it fires once.
                 switch (timeforbadguytogetawayswitcher)
@@ -614,7 +614,7 @@ namespace Opportunities
         }
         /// <summary>
         /// checkifinarea and spawnboat move mainswitch between 1 and 2, but OnTick only handles
-        /// mainswitch == 0. Nothing shown here calls these methods.
+        /// mainswitch == 0. Nothing calls these methods.
         /// </summary>
         private void checkifinarea(Vector3 c)
         {
@@ -1028,7 +1028,7 @@ namespace Opportunities
         }
         /// <summary>
         /// The location number selects the spot table for a post: 1 to 9 for the posts created in
-        /// setup and 10 for armatrolbox. Case 0 is never passed by any caller shown here. Each spot
+        /// setup and 10 for armatrolbox. Case 0 is never passed by any caller. Each spot
         /// also sets the crime type, 1 for a robbery with a victim and 2 for a lone criminal.
         /// </summary>
         private void nightpatrol(Prop lockbox, int location)
@@ -1825,7 +1825,7 @@ namespace Opportunities
             policejobtimer = true;
         }
         /// <summary>
-        /// No code shown here calls this method. It puts the carried entity down at the player's
+        /// Nothing calls this method. It puts the carried entity down at the player's
         /// feet and places a money clip at the given lockbox, the same way the patrol payout does.
         /// </summary>
         private void sellanimal(Prop lockbox)
