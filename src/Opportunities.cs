@@ -1666,8 +1666,9 @@ namespace Opportunities
                     {
                         Screen.DisplaySubtitle("0" + badmodel);
                     }
-                    // spawnmiscped adds the new ped to pedlist and sets lastped to its index. badped
-                    // is read through lastped immediately, before the next spawn overwrites it.
+                    // spawnmiscped adds the new ped to pedlist and sets lastped to its index.
+                    // badped is read through lastped immediately, before the next spawn overwrites
+                    // it.
                     // Because spawnmiscped strips all weapons, the criminal's gun is given
                     // afterwards.
                     spawnmiscped(badmodel, pos, heading, -1);
@@ -1692,8 +1693,8 @@ namespace Opportunities
 
                     spawnmiscped(goodmodel, new Vector3(pos.X + 1f, pos.Y, pos.Z), 194f, -1);
 
-                    // After the second spawn, temped and pedlist[lastped] are the same ped. For that
-                    // reason the hostage setup below works on temped and goodped as the same
+                    // After the second spawn, temped and pedlist[lastped] are the same ped. For
+                    // that reason the hostage setup below works on temped and goodped as the same
                     // victim.
                     goodped = pedlist[lastped];
 
